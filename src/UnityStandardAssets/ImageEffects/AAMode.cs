@@ -1,0 +1,15 @@
+namespace UnityStandardAssets.ImageEffects
+{
+/// <summary>
+/// Values 0 to 6 are explicit. Stored settings depend on them.
+/// </summary>
+public enum AAMode {
+	FXAA2 = 0,
+	FXAA3Console = 1,
+	FXAA1PresetA = 2,
+	FXAA1PresetB = 3,
+	NFAA = 4,
+	SSAA = 5,
+	DLAA = 6,
+}
+}
