@@ -88,8 +88,8 @@ public class GUIManager : MonoBehaviour
         MusicSlider.value = myMusic[0].volume;
         myMusic[1].volume = PlayerPrefs.GetFloat("ControlSound");
         SoundSlider.value = myMusic[1].volume;
-        // The flags are written by Manager.LvlFunction as Env2 = 2, Env4 = 4 and Env5 = 5; with
-        // Env2 set, level 7 passes the second test, so the car is shown.
+        // The flags are written by Manager.LvlFunction as Env2 = 2, Env3 = 3, Env4 = 4 and Env5 = 5;
+        // with Env2 set, level 7 passes the second test, so the car is shown.
         if ((PlayerPrefs.GetInt("Env1") == 1) && Manager.LevelIndex > 0 && Manager.LevelIndex <= 10)
         {
             // Cars is indexed by the saved CarIndex, so it must hold at least as many entries as
@@ -100,7 +100,7 @@ public class GUIManager : MonoBehaviour
         {
             Cars[CarIndex].SetActive(true);
         }
-        if ((PlayerPrefs.GetInt("Env3") == 3) && Manager.LevelIndex >= 21 && Manager.LevelIndex <= 30)
+        if ((PlayerPrefs.GetInt("Env3") == 3) && Manager.LevelIndex >= 21 && Manager.LevelIndex <= 40)
         {
             Cars[CarIndex].SetActive(true);
         }
@@ -248,6 +248,19 @@ public class GUIManager : MonoBehaviour
     {
     }
     /// <summary>
+    /// The car has reached the finish point: shows the Mission Complete panel, saves the coins picked
+    /// up and opens the next level, unless an earlier level is replayed.
+    /// </summary>
+    public void MissionComplete()
+    {
+        CompletePanel.SetActive(true);
+        PlayerPrefs.SetInt("Coins", Coin);
+        if (Manager.LevelIndex > PlayerPrefs.GetInt("levels"))
+        {
+            PlayerPrefs.SetInt("levels", Manager.LevelIndex);
+        }
+    }
+    /// <summary>
     /// This function is used to go the Next level in your runner.
     /// </summary>
     public void NextLevel()
@@ -256,23 +269,30 @@ public class GUIManager : MonoBehaviour
         Invoke("ShowInterstitialAd", 0f);
         myMusic[1].PlayOneShot(ButtonSound);
         // "levels" is the highest unlocked level index. The environment count goes up by one only
-        // on the exact boundary value, 11, 20 or 40, so passing a boundary again does not unlock
-        // twice.
-        if ((PlayerPrefs.GetInt("levels") >= 11) && (PlayerPrefs.GetInt("levels") <= 20))
+        // on the exact boundary value, 10, 20, 30 or 40.
+        if ((PlayerPrefs.GetInt("levels") >= 10) && (PlayerPrefs.GetInt("levels") <= 20))
         {
-            if (PlayerPrefs.GetInt("levels") == 11)
+            if (PlayerPrefs.GetInt("levels") == 10)
             {
                 PlayerPrefs.SetInt("Enviroments",PlayerPrefs.GetInt("Enviroments") + 1);
             }
             Manager.EnviromentBool = true;
         }
-        // This range overlaps the one above at 20, but only the boundary 20 adds to the count
-        // here.
+        // Each range overlaps the one before at its boundary, but only its own boundary adds to the
+        // count here.
         if ((PlayerPrefs.GetInt("levels") >= 20) && (PlayerPrefs.GetInt("levels") <= 30))
         {
             if (PlayerPrefs.GetInt("levels") == 20)
             {
                 PlayerPrefs.SetInt("Enviroments",PlayerPrefs.GetInt("Enviroments") + 1);
+            }
+            Manager.EnviromentBool = true;
+        }
+        if ((PlayerPrefs.GetInt("levels") >= 30) && (PlayerPrefs.GetInt("levels") <= 40))
+        {
+            if (PlayerPrefs.GetInt("levels") == 30)
+            {
+                PlayerPrefs.SetInt("Enviroments", PlayerPrefs.GetInt("Enviroments") + 1);
             }
             Manager.EnviromentBool = true;
         }

@@ -318,8 +318,7 @@ public class Manager : MonoBehaviour
         LevelIndex = Lvl;
         LoadingPanel.SetActive(true);
         StartCoroutine(AsynchronousLoad(LevelIndex));
-        // No flag is written for levels 21 to 40, so GUIManager.Start shows the car there only if
-        // Env3 was already set.
+        // The flag lets GUIManager.Start show the chosen car in that level.
         if ((Lvl >= 1) && (Lvl <= 10))
         {
             PlayerPrefs.SetInt("Env2", 2);
@@ -327,6 +326,10 @@ public class Manager : MonoBehaviour
         if ((Lvl >= 11) && (Lvl <= 20))
         {
             PlayerPrefs.SetInt("Env4", 4);
+        }
+        if ((Lvl >= 21) && (Lvl <= 40))
+        {
+            PlayerPrefs.SetInt("Env3", 3);
         }
         if ((Lvl >= 41) && (Lvl <= 50))
         {
@@ -457,6 +460,9 @@ public class Manager : MonoBehaviour
     }
     public void Vault()
     {
+        Invoke("ShowBannerAd", 0);
+        myMusic[1].PlayOneShot(ButtonSound);
+        VaultPanel.SetActive(true);
     }
     public void VaultBack()
     {

@@ -58,6 +58,10 @@ public class TriggerCameraChange : MonoBehaviour
             // second. The fail panel does not reset timeScale.
             Invoke("FailPanelWait",0.3f);
         }
+        if (col.gameObject.tag == "Finish")
+        {
+            GUIManagerInstance.MissionComplete();
+        }
     }
     public void FailPanelWait()
     {
