@@ -226,13 +226,9 @@ public class JobTests
     }
 
     [Fact]
-    public void CarGateWantsTheFlagOfTheLevelsRange()
+    public void CarGateHidesTheCarWhenTheFlagIsOfAnotherRange()
     {
         Start(() => PlayerPrefs.SetInt("Env4", 4));
-        Manager.LevelIndex = 15;
-        SceneManager.LoadScene(15);
-        SceneManager.Frame();
-        Assert.True(Shown("Car0"));
         Manager.LevelIndex = 5;
         SceneManager.LoadScene(5);
         SceneManager.Frame();

@@ -84,7 +84,7 @@ namespace UnityEngine
         }
 
         /// <summary>Calls this behaviour's own method of that name, private ones too, if it has one.</summary>
-        public void Send(string methodName, params object[] args)
+        internal void Send(string methodName, params object[] args)
         {
             MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             if (method == null)
