@@ -59,17 +59,19 @@ public static class Host
                     Find(words[1]).GetComponent<Slider>().value = float.Parse(words[2], CultureInfo.InvariantCulture);
                     break;
                 case "key":
-                    Input.down.Add((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
+                    KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), words[1]);
+                    Input.down.Add(key);
                     SceneManager.Frame();
-                    Input.up.Add((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
+                    Input.up.Add(key);
                     break;
                 case "touch":
                     GameObject car = SceneManager.objects.FirstOrDefault(o => o.activeSelf && o.tag == "Player");
                     if (car == null)
                         throw new ArgumentException("no car in play");
-                    if (!Find(words[1]).activeSelf)
+                    GameObject trigger = Find(words[1]);
+                    if (!trigger.activeSelf)
                         throw new ArgumentException(words[1] + " is not in play");
-                    SceneManager.Touch(car, Find(words[1]));
+                    SceneManager.Touch(car, trigger);
                     break;
                 case "wait":
                     for (int i = 1; i < Math.Round(float.Parse(words[1], CultureInfo.InvariantCulture) * 60) && !Application.quitting; i++)
@@ -112,14 +114,17 @@ public static class Host
         var now = new Dictionary<string, string>();
         foreach (GameObject o in SceneManager.objects.Where(o => !Scenes.offScreen.Contains(o)))
         {
-            now[o.name] = Visible(o) ? "+" : "-";
-            if (!Visible(o))
+            bool visible = Visible(o);
+            now[o.name] = visible ? "+" : "-";
+            if (!visible)
                 continue;
-            if (o.GetComponent<Text>() != null)
-                now[o.name + ": "] = "\"" + o.GetComponent<Text>().text + "\"";
-            if (o.GetComponent<Slider>() != null)
-                now[o.name + " = "] = o.GetComponent<Slider>().value.ToString("0.00", CultureInfo.InvariantCulture);
-            if (o.transform.position.ToString() != new Vector3().ToString())
+            Text text = o.GetComponent<Text>();
+            Slider slider = o.GetComponent<Slider>();
+            if (text != null)
+                now[o.name + ": "] = "\"" + text.text + "\"";
+            if (slider != null)
+                now[o.name + " = "] = slider.value.ToString("0.00", CultureInfo.InvariantCulture);
+            if (!o.transform.position.Equals(new Vector3()))
                 now[o.name + " at "] = o.transform.position.ToString();
         }
         now["timeScale "] = Time.timeScale.ToString(CultureInfo.InvariantCulture);

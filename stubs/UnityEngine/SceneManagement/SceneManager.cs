@@ -91,10 +91,14 @@ namespace UnityEngine.SceneManagement
         /// <summary>The two objects touch: OnTriggerEnter goes to the behaviours of both, each with the other's Collider.</summary>
         public static void Touch(GameObject a, GameObject b)
         {
-            foreach (MonoBehaviour m in a.components.OfType<MonoBehaviour>().ToList())
-                m.Send("OnTriggerEnter", b.GetComponent<Collider>());
-            foreach (MonoBehaviour m in b.components.OfType<MonoBehaviour>().ToList())
-                m.Send("OnTriggerEnter", a.GetComponent<Collider>());
+            Enter(a, b);
+            Enter(b, a);
+        }
+
+        static void Enter(GameObject o, GameObject other)
+        {
+            foreach (MonoBehaviour m in o.components.OfType<MonoBehaviour>().ToList())
+                m.Send("OnTriggerEnter", other.GetComponent<Collider>());
         }
     }
 }
