@@ -268,13 +268,14 @@ public class GUIManager : MonoBehaviour
         Manager.firstone = false;
         Invoke("ShowInterstitialAd", 0f);
         myMusic[1].PlayOneShot(ButtonSound);
-        // "levels" is the highest unlocked level index. The environment count goes up by one only
-        // on the exact boundary value, 10, 20, 30 or 40.
+        // "levels" is the highest unlocked level index. On the exact boundary value, 10, 20, 30 or
+        // 40, the environment count is set to the environments that boundary opens, so pressing
+        // Next Level there again opens no more.
         if ((PlayerPrefs.GetInt("levels") >= 10) && (PlayerPrefs.GetInt("levels") <= 20))
         {
             if (PlayerPrefs.GetInt("levels") == 10)
             {
-                PlayerPrefs.SetInt("Enviroments",PlayerPrefs.GetInt("Enviroments") + 1);
+                PlayerPrefs.SetInt("Enviroments", 1);
             }
             Manager.EnviromentBool = true;
         }
@@ -284,7 +285,7 @@ public class GUIManager : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("levels") == 20)
             {
-                PlayerPrefs.SetInt("Enviroments",PlayerPrefs.GetInt("Enviroments") + 1);
+                PlayerPrefs.SetInt("Enviroments", 2);
             }
             Manager.EnviromentBool = true;
         }
@@ -292,7 +293,7 @@ public class GUIManager : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("levels") == 30)
             {
-                PlayerPrefs.SetInt("Enviroments", PlayerPrefs.GetInt("Enviroments") + 1);
+                PlayerPrefs.SetInt("Enviroments", 3);
             }
             Manager.EnviromentBool = true;
         }
@@ -300,7 +301,7 @@ public class GUIManager : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("levels") == 40)
             {
-                PlayerPrefs.SetInt("Enviroments", PlayerPrefs.GetInt("Enviroments") + 1);
+                PlayerPrefs.SetInt("Enviroments", 4);
             }
             Manager.EnviromentBool = true;
         }

@@ -215,7 +215,7 @@ public class JobTests
     [Fact]
     public void Job11_LevelStartShowsTheChosenCarWithTheSavedCoins()
     {
-        Level(25, () =>
+        Level(35, () =>
         {
             PlayerPrefs.SetInt("CarIndex", 2);
             PlayerPrefs.SetInt("Coins", 7);
@@ -354,15 +354,20 @@ public class JobTests
     }
 
     [Theory]
-    [InlineData(10, 1)]
-    [InlineData(11, 0)]
-    [InlineData(30, 1)]
-    public void NextLevelOpensAnEnvironmentOnlyOnItsBoundary(int levels, int enviroments)
+    [InlineData(9, 10, 0, 1)]
+    [InlineData(10, 11, 0, 0)]
+    [InlineData(29, 30, 2, 3)]
+    [InlineData(10, 5, 1, 1)]
+    public void NextLevelOpensAnEnvironmentOnceOnItsBoundary(int reached, int level, int before, int after)
     {
-        Level(levels, () => PlayerPrefs.SetInt("levels", levels - 1));
+        Level(level, () =>
+        {
+            PlayerPrefs.SetInt("levels", reached);
+            PlayerPrefs.SetInt("Enviroments", before);
+        });
         Run("touch Finish", "click GUIManager.NextLevel", "wait 0.05");
-        Assert.Equal(enviroments, PlayerPrefs.GetInt("Enviroments"));
+        Assert.Equal(after, PlayerPrefs.GetInt("Enviroments"));
         Assert.True(Shown("EnviromentSelection") && !Shown("MainPlay"));
-        Assert.Equal(enviroments == 0, Shown("EnviromentLock1"));
+        Assert.True(!Shown("EnviromentLock" + after) && Shown("EnviromentLock" + (after + 1)));
     }
 }
