@@ -43,13 +43,13 @@ public class TriggerCameraChange : MonoBehaviour
         }
         if (col.gameObject.tag == "Coin")
         {
-            GUIManagerInstance.GetComponent<GUIManager>().Coin++;
-            GameObject.FindGameObjectWithTag("CoinText").GetComponent<Text>().text = GUIManagerInstance.GetComponent<GUIManager>().Coin + "";
+            GUIManagerInstance.Coin++;
+            GameObject.FindGameObjectWithTag("CoinText").GetComponent<Text>().text = GUIManagerInstance.Coin + "";
             col.gameObject.SetActive(false);
         }
         if (col.gameObject.tag == "CloseCollider")
         {
-            GameObject.FindGameObjectWithTag("CoinText").GetComponent<Text>().text = GUIManagerInstance.GetComponent<GUIManager>().Coin + "";
+            GameObject.FindGameObjectWithTag("CoinText").GetComponent<Text>().text = GUIManagerInstance.Coin + "";
         }
         if (col.gameObject.tag == "WaterTriggerFailed")
         {
