@@ -62,8 +62,7 @@ public class GUIManager : MonoBehaviour
     /// </summary>
     public Material[] mySkybox;
     /// <summary>
-    /// Static, so it is shared by every GUIManager and survives scene loads; restart() declares its
-    /// own local i instead of using this.
+    /// Static, so it is shared by every GUIManager and survives scene loads.
     /// </summary>
     public static int i;
     int s;
@@ -183,9 +182,8 @@ public class GUIManager : MonoBehaviour
         // The time scale is restored before loading; otherwise the reloaded scene would start
         // frozen until Start runs.
         Time.timeScale = 1;
-        int i = SceneManager.GetActiveScene().buildIndex;
         LoadingPanel.SetActive(true);
-        SceneManager.LoadScene(i);
+        SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
         PausePanel.SetActive(false);
         // Unlike the other ad calls, this one does not check AdsRemove.
         AdsManager.Instance.ShowInterstitial();
