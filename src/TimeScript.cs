@@ -12,7 +12,7 @@ public class TimeScript : MonoBehaviour
     public Text timer;
     void Update()
     {
-        totalTime = totalTime + Time.deltaTime;
+        totalTime += Time.deltaTime;
         UpdateLevelTimer(totalTime);
     }
     public void UpdateLevelTimer(float totalSeconds)
@@ -25,7 +25,7 @@ public class TimeScript : MonoBehaviour
         if (seconds == 60)
         {
             seconds = 0;
-            minutes = minutes + 1;
+            minutes++;
         }
         timer.text = minutes.ToString("0") + ":" + seconds.ToString("00");
     }

@@ -9,7 +9,7 @@ public class moving : MonoBehaviour {
 	}
 
 	void Update () {
-		if (Move == true)
+		if (Move)
 		{
 		// Moves 20.3 units per second. MoveTowards never overshoots, so it stops on the target.
 		transform.position = Vector3.MoveTowards(transform.position, Target.transform.position ,  20.3f  *Time.smoothDeltaTime );
